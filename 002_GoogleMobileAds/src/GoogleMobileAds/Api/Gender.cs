@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+	
+	/// <summary>
+	/// Unknown is 0, so an unset gender is Unknown.
+	/// </summary>
+	public enum Gender
+	{
+		Unknown,
+		Male,
+		Female
+	}
+}
