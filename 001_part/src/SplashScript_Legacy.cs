@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class SplashScript_Legacy : MonoBehaviour
 {
+    public Transform splash;
+
     public SplashScript_Legacy()
     {
     }

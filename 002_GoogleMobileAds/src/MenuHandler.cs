@@ -48,7 +48,7 @@ public class MenuHandler : MonoBehaviour, IGSSInAppPurchases
     public GameObject notEnoughCashDialog;
 
     //InApps
-    string prefix = "com.elritro.offroad.extreme.highway.busdriver.";
+    string prefix = "com.elritro.offroad.us.army.coachbusdriving.";
     string removeAds = "com.elritro.offroad.us.army.coachbusdriving.removeads";
     string unlockAllBuses = "com.elritro.offroad.us.army.coachbusdriving.unlockall";
 
