@@ -51,7 +51,8 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            now += Time.deltaTime;
+            // In double from the exact step, so that fifty frames make one second.
+            now += 0.02 * Time.timeScale;
             foreach (MonoBehaviour script in Running())
             {
                 if (!script.started && script.isActiveAndEnabled)
