@@ -30,8 +30,6 @@ namespace UnityEngine
             float distance = d.magnitude;
             return distance <= maxDistanceDelta ? target : current + d * (maxDistanceDelta / distance);
         }
-
-        public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
     }
 
     public struct Quaternion
@@ -143,7 +141,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape
     }
 
