@@ -14,7 +14,8 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float Step = 0.02f;
+        /// <summary>Seconds a frame, in double so that fifty frames make one second.</summary>
+        public const double Step = 0.02;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<(GameObject target, double at)> destroys = new List<(GameObject, double)>();
@@ -51,8 +52,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            // In double from the exact step, so that fifty frames make one second.
-            now += 0.02 * Time.timeScale;
+            now += Step * Time.timeScale;
             foreach (MonoBehaviour script in Running())
             {
                 if (!script.started && script.isActiveAndEnabled)
@@ -263,7 +263,7 @@ namespace UnityEngine
     {
         static float scale = 1;
 
-        public static float deltaTime => Engine.Step * scale;
+        public static float deltaTime => (float)(Engine.Step * scale);
 
         public static float timeScale
         {
