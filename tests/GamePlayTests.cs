@@ -1,3 +1,4 @@
+using System.Linq;
 using EVP;
 using UnityEngine;
 using UnityEngine.UI;
@@ -263,6 +264,13 @@ public class GamePlayTests : GameTest
         Assert.Equal(rainy, Get("Rain").activeSelf);
         bool rainOrSnow = Get("rainCamera").activeSelf || Get("snowCamera").activeSelf;
         Assert.Equal(rainOrSnow, !Get("DirectionalLightDay").activeSelf);
+        WeatherSystem.Weather[] all = weather.weathers;
+        weather.weathers = all.Where(w => w.weatherType == WeatherSystem.WeatherType.Rainy).ToArray();
+        Run("click Weather changeWeather");
+        Assert.True(Get("Rain").activeSelf);
+        weather.weathers = all.Where(w => w.weatherType != WeatherSystem.WeatherType.Rainy).ToArray();
+        Run("click Weather changeWeather");
+        Assert.False(Get("Rain").activeSelf);
     }
 
     [Fact]

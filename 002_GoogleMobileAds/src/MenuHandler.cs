@@ -160,6 +160,7 @@ public class MenuHandler : MonoBehaviour, IGSSInAppPurchases
         if (levelNo <= totalLevelsUnlocked)
         {
             MyGameConstants.levelNo = levelNo;
+            MyGameConstants.isWatchVideoLevel = false;
             levelSelection.SetActive(false);
             busSelectionBGCanvas.SetActive(true);
             busSelectionUI.SetActive(true);

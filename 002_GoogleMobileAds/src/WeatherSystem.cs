@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Picks one entry of weathers at random on Start and applies its skybox and ambient colours;
-/// changeWeather repeats the same pick.
+/// changeWeather repeats the same pick and hides the rain when the new weather is not rainy.
 /// </summary>
 public class WeatherSystem : MonoBehaviour 
 {
@@ -66,6 +66,8 @@ public class WeatherSystem : MonoBehaviour
 		RenderSettings.ambientGroundColor = weathers [index].groundGradient;
 		if (weathers [index].weatherType == WeatherType.Rainy) {
 			Rain.SetActive (true);
+		} else {
+			Rain.SetActive (false);
 		}
 		Debug.Log ("Rain: " + (int)WeatherType.Rainy + " WeatherType: " + (int)weathers [index].weatherType);
 	}

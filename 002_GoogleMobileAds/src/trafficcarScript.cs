@@ -41,7 +41,7 @@ public class trafficcarScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only spline movement restarts here; the four animations are stopped again, as on entry.
+	/// Spline movement and the four animations stopped on entry restart here.
 	/// </summary>
 	private void OnTriggerExit(Collider col)
 	{
@@ -49,10 +49,10 @@ public class trafficcarScript : MonoBehaviour {
 		{
 
 			gameObject.GetComponent<SWS.splineMove> ().Resume ();
-			gameObject.transform.GetChild (0).transform.GetChild(0).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild(1).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild(2).gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.transform.GetChild (0).transform.GetChild(3).gameObject.GetComponent<Animation> ().Stop ();
+			gameObject.transform.GetChild (0).transform.GetChild(0).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).transform.GetChild(1).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).transform.GetChild(2).gameObject.GetComponent<Animation> ().Play ();
+			gameObject.transform.GetChild (0).transform.GetChild(3).gameObject.GetComponent<Animation> ().Play ();
 		}
 	}
 }

@@ -50,13 +50,17 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        string playing;
+        string playing, clip;
 
         public bool isPlaying => playing != null;
+
+        /// <summary>Plays the default clip: here the first one played.</summary>
+        public bool Play() => clip != null && Play(clip);
 
         public bool Play(string animation)
         {
             playing = animation;
+            clip ??= animation;
             Engine.Print(gameObject, "animation " + animation);
             return true;
         }
