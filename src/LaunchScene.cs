@@ -12,7 +12,7 @@ public class LaunchScene : MonoBehaviour
 		
 	}
 
-	IEnumerator myFunc1(){
+	IEnumerator LoadSceneAfterDelay(){
 		yield return new WaitForSeconds (2f);
 		print ("Allowed");
 		StartCoroutine (LoadScene ());

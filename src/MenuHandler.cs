@@ -12,7 +12,7 @@ public class MenuHandler : MonoBehaviour, IGSSInAppPurchases
 {
     public static MenuHandler instance;
     public SoundManager soundManager;
-    //Fisrt Screen
+    //First Screen
     public GameObject mainMenu;
     //Second Screen
     public GameObject levelSelection;

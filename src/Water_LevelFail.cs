@@ -11,10 +11,10 @@ public class Water_LevelFail : MonoBehaviour
     {
         if (other.tag.Equals("BusBase"))
         {
-            StartCoroutine(LeveFail());
+            StartCoroutine(LevelFail());
         }
     }
-    IEnumerator LeveFail()
+    IEnumerator LevelFail()
     {
         yield return new WaitForSeconds(1);
         uIHandler.GameFail();
