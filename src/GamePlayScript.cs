@@ -20,12 +20,12 @@ public class GamePlayScript : MonoBehaviour
 		// Buses 1 and 2 share the bus12 object; any other busNo moves bus34.
 		if (MyGameConstants.busNo <= 2)
 		{
-			bus12.transform.localPosition = new Vector3 (tempPos.x, tempPos.y, tempPos.z);
-			bus12.transform.localEulerAngles = new Vector3 (tempRot.x, tempRot.y, tempRot.z);
+			bus12.transform.localPosition = tempPos;
+			bus12.transform.localEulerAngles = tempRot;
 		} else 
 		{
-			bus34.transform.localPosition = new Vector3 (tempPos.x, tempPos.y, tempPos.z);
-			bus34.transform.localEulerAngles = new Vector3 (tempRot.x, tempRot.y, tempRot.z);
+			bus34.transform.localPosition = tempPos;
+			bus34.transform.localEulerAngles = tempRot;
 		}
 		SoundManager.instance.playEngineStart ();
 	}

@@ -61,7 +61,7 @@ public class MenuHandler : MonoBehaviour, IGSSInAppPurchases
     {
         soundManager.PlayMainMenuMusic();
         MyGameConstants.isWatchVideoLevel = false;
-        PlayerPrefs.SetInt("Bus1", 1);
+        PlayerPrefs.SetInt(MyPlayerPrefs.Bus1, 1);
         selectedBusNum = 1;
 
         // The banner is delayed 5 seconds after the menu wakes rather than shown at once.

@@ -6,10 +6,6 @@ public partial class SplashScript_Legacy : MonoBehaviour
 {
     public Transform splash;
 
-    public SplashScript_Legacy()
-    {
-    }
-
     public virtual void LateUpdate()
     {
         Particle[] particleArray = this.GetComponent<ParticleEmitter>().particles;
@@ -22,7 +18,7 @@ public partial class SplashScript_Legacy : MonoBehaviour
                 Transform splashInstance = UnityEngine.Object.Instantiate<Transform>(splash, particleArray[i].position, Quaternion.identity);
                 // Zeroed energy lets the emitter drop this particle once the array is written
                 // back.
-                particleArray[i].energy = (float)0;
+                particleArray[i].energy = 0f;
                 UnityEngine.Object.Destroy(splashInstance.gameObject, 0.5f);
             }
         }

@@ -38,8 +38,8 @@ public class Stand : MonoBehaviour
         if (isInParking && !isParked)
         {
 
-            parkingImage.GetComponent<Image>().fillAmount += Time.deltaTime * fillingSpeed;
-            if (parkingImage.GetComponent<Image>().fillAmount >= 1)
+            parkingImage.fillAmount += Time.deltaTime * fillingSpeed;
+            if (parkingImage.fillAmount >= 1)
             {
                 isParked = true;
             }
